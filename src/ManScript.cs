@@ -23,6 +23,12 @@ public class ManScript : MonoBehaviour {
         }
     }
 
+    // A tap on the jumper opens its parachute, child 0.
+    void OnMouseDown () {
+        parachute = transform.GetChild(0).gameObject;
+        parachute.SetActive(true);
+    }
+
     IEnumerator removePlayer (Collision2D hit) {
         // Whether child 0 is active decides between scoring and losing a life on a ship.
         if(hit.collider.name.Contains("Ship") && transform.GetChild(0).gameObject.activeSelf == true){
