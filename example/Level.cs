@@ -66,7 +66,7 @@ public class Level
 
     public void Run(float seconds)
     {
-        for (int i = 0; i < System.Math.Round(seconds / Frame); i++) Engine.RunFrame(Frame);
+        for (int i = 0; i < Math.Round(seconds / Frame); i++) Engine.RunFrame(Frame);
     }
 
     // Runs frames until the condition holds, for a minute of scene time at most.
