@@ -90,9 +90,10 @@ public class Level
 
     bool IsNewJumper(GameObject o) => o.name == "Man(Clone)" && !seen.Contains(o);
 
-    // A contact as the engine's physics reports it to both objects.
+    // A contact as the engine's physics reports it to both objects, while both colliders are enabled.
     public static void Hit(GameObject a, GameObject b)
     {
+        if (!a.GetComponent<Collider2D>().enabled || !b.GetComponent<Collider2D>().enabled) return;
         a.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b.GetComponent<Collider2D>() });
         b.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
     }

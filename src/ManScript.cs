@@ -48,6 +48,9 @@ public class ManScript : MonoBehaviour {
             // The life is lost before the delay. After the delay the helicopter is destroyed as
             // well.
             LevelMaster.lives--;
+            rb = gameObject.GetComponent<Rigidbody2D>();
+            Destroy(rb);
+            gameObject.GetComponent<PolygonCollider2D>().enabled = false;
             yield return new WaitForSeconds(1);
             AudioManager.Instance.PlaySound("Hit");
             AudioManager.Instance.StopSound("Helicopter");

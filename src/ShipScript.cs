@@ -13,7 +13,7 @@ public class ShipScript : MonoBehaviour
         try
         {
             // Runs once when this ship reaches the left screen edge, compared at three decimals.
-            if (float.Parse(this.gameObject.transform.position.x.ToString("#.###")) <= float.Parse(Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x.ToString("#.###"))
+            if (float.Parse(this.gameObject.transform.position.x.ToString("0.000")) <= float.Parse(Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x.ToString("0.000"))
                 && allowSpawining == true)
             {
                 allowSpawining = false;

@@ -71,6 +71,7 @@ public class JumperContactTests : SceneTest
     public void TheHelicopterTakesALifeAndIsRemovedASecondLater()
     {
         GameObject man = Land(level.Helicopter);
+        Level.Hit(man, level.BottomWall);
         Assert.Equal(2, LevelMaster.lives);
         level.Run(0.5f);
         Assert.True(InScene(level.Helicopter));
