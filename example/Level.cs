@@ -93,9 +93,10 @@ public class Level
     // A contact as the engine's physics reports it to both objects, while both colliders are enabled.
     public static void Hit(GameObject a, GameObject b)
     {
-        if (!a.GetComponent<Collider2D>().enabled || !b.GetComponent<Collider2D>().enabled) return;
-        a.SendMessage("OnCollisionEnter2D", new Collision2D { collider = b.GetComponent<Collider2D>() });
-        b.SendMessage("OnCollisionEnter2D", new Collision2D { collider = a.GetComponent<Collider2D>() });
+        Collider2D colliderA = a.GetComponent<Collider2D>(), colliderB = b.GetComponent<Collider2D>();
+        if (!colliderA.enabled || !colliderB.enabled) return;
+        a.SendMessage("OnCollisionEnter2D", new Collision2D { collider = colliderB });
+        b.SendMessage("OnCollisionEnter2D", new Collision2D { collider = colliderA });
     }
 
     public static bool IsPlaying(string sound) => AudioManager.Instance.sounds.First(s => s.clip.name == sound).isPlaying;
