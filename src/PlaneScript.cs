@@ -62,9 +62,9 @@ public class PlaneScript : MonoBehaviour
         }
     }
 
-    public void SpawnPlayer(Vector3 _spwanPoint){
+    public void SpawnPlayer(Vector3 _spawnPoint){
         Debug.Log("SPAWN OF PLAYER : ");
-        Instantiate(player, _spwanPoint, Quaternion.identity);
+        Instantiate(player, _spawnPoint, Quaternion.identity);
     }
 
     void OnDestroy(){

@@ -6,7 +6,7 @@ public class ShipScript : MonoBehaviour
 {
     public float shipSpeed = 0.2f;
 
-    private bool allowSpawining = true;
+    private bool allowSpawning = true;
 
     private void Update()
     {
@@ -14,9 +14,9 @@ public class ShipScript : MonoBehaviour
         {
             // Runs once when this ship reaches the left screen edge, compared at three decimals.
             if (float.Parse(this.gameObject.transform.position.x.ToString("0.000")) <= float.Parse(Camera.main.ScreenToWorldPoint(new Vector2(0, 0)).x.ToString("0.000"))
-                && allowSpawining == true)
+                && allowSpawning == true)
             {
-                allowSpawining = false;
+                allowSpawning = false;
                 // After level 2, the first Ship-tagged object is shrunk and lowered to -3.5 before
                 // cloning, so the clone at the right edge inherits that.
                 GameObject obj = GameObject.FindGameObjectWithTag("Ship");
@@ -40,7 +40,7 @@ public class ShipScript : MonoBehaviour
     {
         yield return new WaitForSeconds(10f);
         Destroy(this.gameObject);
-        allowSpawining = true;
+        allowSpawning = true;
     }
 
 }
