@@ -44,7 +44,7 @@ public class PlaneScript : MonoBehaviour
             if(i < spawnpoints.Length){
             // X is rounded to one decimal before comparing. Points are used once each, in array
             // order, so they must run from right to left as the plane moves left.
-            if(float.Parse((this.gameObject.transform.position.x).ToString("0.0")) <= spawnpoints[i].x){
+            if(float.Parse(this.gameObject.transform.position.x.ToString("0.0")) <= spawnpoints[i].x){
                 Debug.Log("TIME TO SPAWN : ");
                 SpawnPlayer(this.gameObject.transform.position);
                 i++;
