@@ -10,7 +10,7 @@ public class Level
     public static readonly string[] Sounds = { "Plane", "Birds", "Bonus", "Hit", "Helicopter", "Shark" };
     public static readonly float[] DropPoints = { 6, 3, 0, -3, -6 };
 
-    public GameObject Plane, Ship, Helicopter, Bird, LeftWall, BottomWall, Man;
+    public GameObject Plane, Ship, Helicopter, Bird, LeftWall, BottomWall;
     readonly HashSet<GameObject> seen = new HashSet<GameObject>();
 
     public Level()
@@ -25,21 +25,21 @@ public class Level
         audio.PlaySound("Helicopter");
         new GameObject("LevelMaster").AddComponent<LevelMaster>().spawnpoints = DropPoints.Select(x => new Vector3(x, 4, 0)).ToArray();
 
-        Man = Thing("Man", 0, 4);
-        Man.AddComponent<Rigidbody2D>();
-        Man.AddComponent<Animator>().enabled = false;
-        Man.AddComponent<ManScript>();
+        GameObject man = Thing("Man", 0, 4);
+        man.AddComponent<Rigidbody2D>();
+        man.AddComponent<Animator>().enabled = false;
+        man.AddComponent<ManScript>();
         foreach (string child in new[] { "Parachute", "Shark" })
         {
             GameObject part = new GameObject(child);
             part.SetActive(false);
-            part.transform.SetParent(Man.transform);
+            part.transform.SetParent(man.transform);
         }
-        Engine.KeepAsPrefab(Man);
+        Engine.KeepAsPrefab(man);
 
         Plane = Thing("Plane", 8, 4);
         Plane.AddComponent<Rigidbody2D>();
-        Plane.AddComponent<PlaneScript>().player = Man.transform;
+        Plane.AddComponent<PlaneScript>().player = man.transform;
         Ship = Thing("Ship", 1.55f, -3);
         Ship.tag = "Ship";
         Ship.AddComponent<ShipScript>().shipSpeed = 1;
